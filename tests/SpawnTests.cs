@@ -38,9 +38,9 @@ public class SpawnTests
         FrameLoop.Run(32, controller.gameObject);
         controller.delay = 2;
         FrameLoop.Run(64 * 2 - 1, controller.gameObject);
-        Assert.Equal(0, controller.transform.children.Count);
+        Assert.Empty(controller.transform.children);
         FrameLoop.Run(1, controller.gameObject);
-        Assert.Equal(1, controller.transform.children.Count);
+        Assert.Single(controller.transform.children);
     }
 
     [Fact]
@@ -56,7 +56,7 @@ public class SpawnTests
         var warnings = new StringWriter();
         Console.SetError(warnings);
         spawner.RequestSpawn(new BI_GameObjectSpawnParams { name = "Ghost", parent = parent }, go => throw new Exception("called"));
-        Assert.Equal(1, parent.children.Count);
+        Assert.Single(parent.children);
         Assert.Contains("Ghost", warnings.ToString());
     }
 }
