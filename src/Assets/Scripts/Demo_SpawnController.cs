@@ -20,7 +20,7 @@ namespace Assets.Scripts
 
         public bool doSpawn;
 
-        #region Monobehaiour functions
+        #region MonoBehaviour functions
         // Use this for initialization
         void Start()
         {
