@@ -100,15 +100,14 @@ public class GOWayPointsRun : MonoBehaviour
     {
         // GetComponentsInChildren returns the root and all nested descendants, which is why the
         // root is removed below.
-        List<Component> tempWayPointList = new List<Component>(wayPoints.gameObject.GetComponentsInChildren(typeof(Transform)));
-        // Every waypoint name must parse as an integer, or the sort below throws; numeric order
-        // puts "10" after "9".
-        List<Transform> trans = tempWayPointList.ConvertAll(c => (Transform)c);
+        List<Transform> trans = new List<Transform>(wayPoints.gameObject.GetComponentsInChildren<Transform>());
         //Go through the array and put all childs to the array, except don't save the waypoint gameobject.
         // (Usually you wouldn't want the root waypoint object in that array)
         trans.Remove(wayPoints.gameObject.transform);
         //Sort the waypoints, this is important so the AI won't move through them randomly.
         // This way the AI will always run waypoints numerically from 1 to any number you set.
+        // Every waypoint name must parse as an integer, or the sort below throws; numeric order
+        // puts "10" after "9".
         trans.Sort(delegate (Transform a, Transform b) { return Convert.ToInt32(a.name).CompareTo(Convert.ToInt32(b.name)); });
         return trans.ToArray();
     }

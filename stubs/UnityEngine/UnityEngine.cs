@@ -38,8 +38,8 @@ namespace UnityEngine
             return component;
         }
 
-        public Component[] GetComponentsInChildren(Type type) => components.Where(type.IsInstanceOfType)
-            .Concat(transform.children.SelectMany(c => c.gameObject.GetComponentsInChildren(type))).ToArray();
+        public T[] GetComponentsInChildren<T>() => components.OfType<T>()
+            .Concat(transform.children.SelectMany(c => c.gameObject.GetComponentsInChildren<T>())).ToArray();
     }
 
     public class Component : Object
@@ -124,7 +124,7 @@ namespace UnityEngine
             for (int i = 0; i < frames; i++)
             {
                 Time.time += Time.deltaTime;
-                var scripts = roots.SelectMany(r => r.GetComponentsInChildren(typeof(MonoBehaviour))).Cast<MonoBehaviour>().ToList();
+                var scripts = roots.SelectMany(r => r.GetComponentsInChildren<MonoBehaviour>()).ToList();
                 foreach (var s in scripts.Where(s => !s.awoken)) { s.awoken = true; Call(s, "Awake"); }
                 foreach (var s in scripts.Where(s => !s.started)) { s.started = true; Call(s, "Start"); }
                 foreach (var s in scripts) Call(s, "Update");
