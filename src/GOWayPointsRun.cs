@@ -103,7 +103,7 @@ public class GOWayPointsRun : MonoBehaviour
         List<Transform> trans = new List<Transform>(wayPoints.gameObject.GetComponentsInChildren<Transform>());
         //Go through the array and put all childs to the array, except don't save the waypoint gameobject.
         // (Usually you wouldn't want the root waypoint object in that array)
-        trans.Remove(wayPoints.gameObject.transform);
+        trans.Remove(wayPoints);
         //Sort the waypoints, this is important so the AI won't move through them randomly.
         // This way the AI will always run waypoints numerically from 1 to any number you set.
         // Every waypoint name must parse as an integer, or the sort below throws; numeric order
